@@ -91,10 +91,10 @@ public class CalculatorManager : MonoBehaviour {
 				valuesToCalculate.Add (tempfloat);
 				UpdateHistoryText();
 			}
-			// Sum is not reset here, so a second total without ResetCalculator adds onto the
-			// previous one.
+			// The sum starts at zero on each total, so a second total bills the same amount.
 			if(valuesToCalculate.Count > 0)
 			{
+				sum						=		0;
 				for (int i = 0; i < valuesToCalculate.Count; i++) 
 				{
 					sum 					= 		sum + valuesToCalculate[i];
@@ -124,11 +124,9 @@ public class CalculatorManager : MonoBehaviour {
 
 	public void UpdateDisplayText (char value)
 	{
-		if(!doneTotal && !GamePlayManager.valueAdded)
+		if(!doneTotal && !valueAdded)
 		{
-			// The character is read before the bounds test, so an index at or past the end throws
-			// rather than failing the check.
-			if(value == itemCostText.text[displayTextIndex] && displayTextIndex < itemCostText.text.Length)
+			if(displayTextIndex < itemCostText.text.Length && value == itemCostText.text[displayTextIndex])
 			{
 				if(isFirstValue)
 				{

@@ -217,9 +217,8 @@ public class Customer : MonoBehaviour
         DeactivateMyWallet();
         DeactivateMyCard();
         DeactivateMyMobile();
-        // Coins are based on the bar's y scale, not its x scale; the shown code never changes y
-        // after ResetPatience.
-        gp_Manager.UpdateCoinsForTheCustomer(patienceBarToReduce.transform.localScale.y);
+        // Coins are based on the bar's x scale, the patience left.
+        gp_Manager.UpdateCoinsForTheCustomer(patienceBarToReduce.transform.localScale.x);
         StopCoroutine("StartPatienceBar_E");
         StartCoroutine("Leave_E");
     }

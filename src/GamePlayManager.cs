@@ -268,7 +268,7 @@ public class GamePlayManager : MonoBehaviour
 	#region Init GamePlay Variables and Functions
 	public void ResetAllPrefs()
 	{
-
+		PlayerPrefs.DeleteAll();
 	}
 	/// <summary>
 	/// Enables the store pop up to enable when player does not have enough baskets count.
@@ -534,6 +534,7 @@ public class GamePlayManager : MonoBehaviour
 	IEnumerator GamePlaySucess_E()
 	{
 		string levelSuccessString = "-- Bus Na Bhai Ktna khelo Gy --  \n Ap k Total Cutomer " + currentCustomerServedInThisLevel + "-- Ap k Coins -- " + currentCoinsEarnedInThisLevel + " -- Ap k Total Orders (Items) --" + currentOrdersServedInThisLevel;
+		levelPopUpsManager.SetLevelCompleteText(levelSuccessString);
 		levelPopUpsManager.EnableLevelSuccessPopUp();
 		yield return new WaitForSeconds(0.5f);
 
@@ -579,13 +580,13 @@ public class GamePlayManager : MonoBehaviour
 		// served at 0.8 and 0.4 out of 3 generated gives 1.2 / 3 = 0.4, which is 3 stars.
 		float tot_Remaining_Pat_Percentage = totalRemainingCustomerPatience / numberOfCustomerGenerated;
 		Debug.Log(" -- Total Remaining Patience of This Level -- " + tot_Remaining_Pat_Percentage);
-		// The bands leave gaps. An average of exactly 0.2 fails all three tests and falls through
-		// to 0 stars.
+		// The 2-star band starts at 0.2. Only an average that is not a number (no customer
+		// generated) falls through to 0 stars.
 		if (tot_Remaining_Pat_Percentage >= 0.4f)
 		{
 			return 3;
 		}
-		else if (tot_Remaining_Pat_Percentage > 0.2f && tot_Remaining_Pat_Percentage < 0.4f)
+		else if (tot_Remaining_Pat_Percentage >= 0.2f && tot_Remaining_Pat_Percentage < 0.4f)
 		{
 			return 2;
 		}
@@ -879,9 +880,9 @@ public class GamePlayManager : MonoBehaviour
 				MyPrefs.SetInt(MyConstants.MYCURRENT_BASKETSCOUNT, myCurrentBasketsCount);
 			}
 			currentCustomerServedInThisLevel++;
-			// The patience bar's y scale is read as the fraction of patience left, from 0 to 1,
+			// The patience bar's x scale is read as the fraction of patience left, from 0 to 1,
 			// and feeds the star average.
-			totalRemainingCustomerPatience += customerScript.patienceBarToReduce.transform.localScale.y;
+			totalRemainingCustomerPatience += customerScript.patienceBarToReduce.transform.localScale.x;
 			if (customerScript.isHappy)
 			{
 				currentLikesEarnedInThisLevel++;

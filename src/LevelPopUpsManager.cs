@@ -152,6 +152,7 @@ public class LevelPopUpsManager : MonoBehaviour {
 
     public void SetLevelCompleteText(string str)
     {
+        levelCompleteText.text = str;
     }
 
     /// <summary>
@@ -170,6 +171,7 @@ public class LevelPopUpsManager : MonoBehaviour {
 
     public void SetLevelFailText(string str)
     {
+        levelFailText.text = str;
     }
 
     void EnableLevelSuccessBanner()
@@ -605,14 +607,21 @@ public class LevelPopUpsManager : MonoBehaviour {
 
     public void RestartLevelButton()
     {
+        UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
 
     public void BackButton()
     {
+        UnityEngine.SceneManagement.SceneManager.LoadScene(1);
     }
 
+    /// <summary>
+    /// Moves on to the next level, back to the first after the last.
+    /// </summary>
     public void NextLevelButton()
     {
+        LevelManager.currentLevel = (LevelManager.currentLevel + 1) % gp_Manager.levelManager.levelInfo.Length;
+        UnityEngine.SceneManagement.SceneManager.LoadScene(MyConstants.GAMEPLAY);
     }
 
     public void SettingsButton()

@@ -20,7 +20,7 @@ public class Receipt : MonoBehaviour {
 
 	public void GenerateReceipt ()
 	{
-
+		StartCoroutine ("GenerateReceipt_E");
 	}
 
 	IEnumerator GenerateReceipt_E ()

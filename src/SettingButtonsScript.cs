@@ -7,10 +7,7 @@ public class SettingButtonsScript : MonoBehaviour {
     public GameObject musicBtn;
     public Image imgMusicBtn;
     public Sprite musicOnSprite;
-    /// <summary>
-    /// Not serialized and never assigned here, so the off state sets a null sprite.
-    /// </summary>
-    Sprite musicOffSprite;
+    public Sprite musicOffSprite;
 
 
     bool settingClick = true;

@@ -224,6 +224,7 @@ public class ShopManager : MonoBehaviour {
 		}
 	}
 	public void onRewardedVideoAdCompleted(){
+		isRewarded = true;
 		Debug.Log ("Rewarded Video Ad Shown...User shall be reawarded Here.");
 }
 	public void RewardVideoCoins()

@@ -276,15 +276,16 @@ public class SoundController : MonoBehaviour
 
 
 
-    /// <summary>
-    /// Truck and bike sounds never play; only their Stop methods touch the sources.
-    /// </summary>
     public void Play_Truck()
     {
+        if (SFX_Sound())
+        audio_Truck.Play();
     }
 
     public void Play_Bike()
     {
+        if (SFX_Sound())
+        audio_Bike.Play();
     }
 
 

@@ -35,8 +35,11 @@ public class WeightMachineScript : MonoBehaviour {
 		if (SoundController._soundController) {
 			SoundController._soundController.Play_ItemOnMachine ();
 		}
+		// The base sinks under the item's weight.
+		iTween.MoveTo (machineBase, iTween.Hash ("position", new Vector3 (machineBase.transform.localPosition.x, yPositionForBase, machineBase.transform.localPosition.z), "time", 0.3f, "islocal", true));
 	}
 
 	public void ResetMachineBase () {
+		iTween.MoveTo (machineBase, iTween.Hash ("position", defaultBasePosition, "time", 0.3f, "islocal", true));
 	}
 }

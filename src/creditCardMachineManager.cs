@@ -142,5 +142,6 @@ public class CreditCardMachineManager : MonoBehaviour {
 
 	public void DiableEnterButton ()
 	{
+		canEnter = false;
 	}
 }

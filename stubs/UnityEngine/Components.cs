@@ -81,8 +81,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         bool playing;
+        public bool playOnAwake;
         public bool isPlaying => playing;
         public int timesPlayed;
+        void OnEnable() { if (playOnAwake) Play(); }
         public void Play() { playing = true; timesPlayed++; }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }

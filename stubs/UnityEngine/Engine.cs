@@ -63,6 +63,9 @@ namespace UnityEngine
             Output.WriteLine("ERROR: " + message);
         }
 
+        /// <summary>Logs an exception that a script threw, as Unity does, and goes on.</summary>
+        public static void Report(Exception e, string where) => Fail(e, where);
+
         internal static void Fail(Exception e, string where)
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
