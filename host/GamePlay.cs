@@ -207,6 +207,7 @@ namespace GameHost
             GameObject swipe = Touch("SwipeCard", keypad, -1.4f, 1.4f, 0.6f, 0.4f);
             cardMachine.creditCardToSwipe = Add<CreditCardToSwipe>(swipe, s => { s.creditCardSwipingPosition = new Vector3(1.2f, 1.4f, 0); s.myDefaultPosition = new Vector3(-1.4f, 1.4f, 0); s.creditCardMachineManager = cardMachine; });
             gp.creditCardMachine = cardMachine;
+            gp.cardMachineOnTable.cardMachineManager = cardMachine;
             gp.creditCardPositionOnMachine = new Vector3(0, 0.1f, 0);
             gp.creditCardRotationOnMachine = new Vector3(0, 0, 90);
             gp.creditCardScaleOnMachine = new Vector3(0.8f, 0.8f, 1);
