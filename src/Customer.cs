@@ -164,9 +164,8 @@ public class Customer : MonoBehaviour
                 patienceBarToReduce.transform.localScale = new Vector3((barsize.x - (currentPatience/totalPatience)), barsize.y, barsize.z);
             }
 
-            // The order of the checks matters: the angry test must come before the normal test,
-            // because any x below 0.2 is also below 0.4. Each face is set only once per change,
-            // because of the ! flag checks.
+            // Each face has its own band, so it is set only once per change, because of the !
+            // flag checks: below 0.2 angry, from 0.2 to 0.4 normal, above 0.4 happy.
             if(patienceBarToReduce.transform.localScale.x < 0.2f && !isAngry)
             {
                 isAngry = true;
@@ -175,7 +174,7 @@ public class Customer : MonoBehaviour
                 expressionsManager.SetAngryExpressions();
                 
             }
-            else if(patienceBarToReduce.transform.localScale.x < 0.4f && !isNormal)
+            else if(patienceBarToReduce.transform.localScale.x < 0.4f && patienceBarToReduce.transform.localScale.x >= 0.2f && !isNormal)
             {
                 isNormal = true;
                 isHappy = false;

@@ -66,6 +66,8 @@ namespace Game.Tests
 
         public static List<string> Order() => Gp.customerScript.my_orderPopUp.itemsToBuy.Select(g => g.name).ToList();
 
+        public static string ShelfOf(string item) => shelves.First(s => Engine.Tree(Get("Shelf" + s)).Any(g => g.name == item));
+
         public void Key(string prefix, string digits)
         {
             foreach (char c in digits) Do("click " + prefix + (c == '.' ? "Dot" : c.ToString()), "wait 0.1");
@@ -74,8 +76,7 @@ namespace Game.Tests
         /// <summary>Puts one ordered item on the machine, keys its price, adds it and taps it into the basket.</summary>
         public void ServeItem(string item)
         {
-            int shelf = Array.FindIndex(shelves, s => Engine.Tree(Get("Shelf" + s)).Any(g => g.name == item));
-            Do("click Category" + shelves[shelf], "wait 0.2", "click " + item, "wait 0.5");
+            Do("click Category" + ShelfOf(item), "wait 0.2", "click " + item, "wait 0.5");
             Key("Calc", Prices[item].ToString(System.Globalization.CultureInfo.InvariantCulture));
             Do("click CalcAdd", "wait 0.1", "click ItemOnMachine", "wait 1.1");
         }
