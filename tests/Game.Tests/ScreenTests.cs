@@ -53,19 +53,15 @@ namespace Game.Tests
             play.Do("wait 1");
             Assert.Equal(0f, fade.canvasRenderer.GetAlpha());
             Assert.False(fade.enabled);
-            Fade._instance.FadeIn();
-            play.Do("wait 1");
-            Assert.Equal(1f, fade.canvasRenderer.GetAlpha());
-            Fade._instance.FadeOutFast();
+            Fade._instance.FadeInFast();
             play.Do("wait 0.6");
-            Assert.Equal(0f, fade.canvasRenderer.GetAlpha());
-            Assert.False(fade.enabled);
-            Fade._instance.FadeInFadeOut();
-            play.Do("wait 1.1");
             Assert.Equal(1f, fade.canvasRenderer.GetAlpha());
-            play.Do("wait 1.2");
+            Assert.True(fade.enabled);
+            Fade._instance.FadeOut();
+            play.Do("wait 1.1");
             Assert.Equal(0f, fade.canvasRenderer.GetAlpha());
             Assert.False(fade.enabled);
+            Assert.Equal("Splash", Engine.ActiveSceneName);
         }
 
         [Fact]
