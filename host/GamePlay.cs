@@ -41,6 +41,18 @@ namespace GameHost
             return g;
         }
 
+        /// <summary>A payment machine on the table, tagged for the trigger that the card or phone meets, and its receipt.</summary>
+        static (GameObject, GameObject) TableMachine(string kind, float x, float width)
+        {
+            GameObject machine = Obj(kind + "MachineOnTable", null, x, -3.6f);
+            machine.tag = machine.name;
+            Look(machine, machine.name, width, 1, 2);
+            Box(machine, width, 1, true);
+            GameObject receipt = Obj(kind + "Receipt", machine, 0, 0.2f);
+            Look(receipt, "Receipt", 0.5f, 0.8f, -1);
+            return (machine, receipt);
+        }
+
         static void GamePlay(bool tutorial)
         {
             Camera();
@@ -181,12 +193,7 @@ namespace GameHost
             }).ToArray();
 
             // The card machine and the NFC machine on the table, and the card machine's keypad.
-            GameObject cardTable = Obj("CardMachineOnTable", null, -4.2f, -3.6f);
-            cardTable.tag = "CardMachineOnTable";
-            Look(cardTable, "CardMachineOnTable", 1.2f, 1, 2);
-            Box(cardTable, 1.2f, 1, true);
-            GameObject cardReceipt = Obj("CardReceipt", cardTable, 0, 0.2f);
-            Look(cardReceipt, "Receipt", 0.5f, 0.8f, -1);
+            var (cardTable, cardReceipt) = TableMachine("Card", -4.2f, 1.2f);
             gp.cardMachineOnTable = Add<CardMachineOnTable>(cardTable, m =>
             {
                 m.thisReceipt = cardReceipt; m.receiptStoppingPosition = new Vector3(0, 0.9f, 0); m.receiptDefaultPosition = new Vector3(0, 0.2f, 0);
@@ -211,12 +218,7 @@ namespace GameHost
             gp.creditCardPositionOnMachine = new Vector3(0, 0.1f, 0);
             gp.creditCardRotationOnMachine = new Vector3(0, 0, 90);
             gp.creditCardScaleOnMachine = new Vector3(0.8f, 0.8f, 1);
-            GameObject nfcTable = Obj("NFCMachineOnTable", null, -2.6f, -3.6f);
-            nfcTable.tag = "NFCMachineOnTable";
-            Look(nfcTable, "NFCMachineOnTable", 1, 1, 2);
-            Box(nfcTable, 1, 1, true);
-            GameObject nfcReceipt = Obj("NFCReceipt", nfcTable, 0, 0.2f);
-            Look(nfcReceipt, "Receipt", 0.5f, 0.8f, -1);
+            var (nfcTable, nfcReceipt) = TableMachine("NFC", -2.6f, 1);
             gp.nfcMachine = Add<NFCMachineManager>(nfcTable, n =>
             {
                 n.thisReceipt = nfcReceipt; n.gp_Manager = gp; n.receiptStoppingPosition = new Vector3(0, 0.9f, 0); n.receiptDefaultPosition = new Vector3(0, 0.2f, 0);
