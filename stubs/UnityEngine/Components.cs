@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
         public Rect rect = new Rect(0, 0, 1, 1);
@@ -117,8 +116,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public float distance { get; internal set; }
     }
 
     public static class Physics2D
@@ -135,7 +132,7 @@ namespace UnityEngine
                 float t0 = 0, t1 = distance;
                 if (!Slab(origin.x, d.x, b.center.x - b.size.x / 2, b.center.x + b.size.x / 2, ref t0, ref t1)) continue;
                 if (!Slab(origin.y, d.y, b.center.y - b.size.y / 2, b.center.y + b.size.y / 2, ref t0, ref t1)) continue;
-                if (t0 < bestT) { bestT = t0; best = new RaycastHit2D { collider = c, point = origin + d * t0, distance = t0 }; }
+                if (t0 < bestT) { bestT = t0; best = new RaycastHit2D { collider = c }; }
             }
             return best;
         }

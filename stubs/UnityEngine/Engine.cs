@@ -30,8 +30,7 @@ namespace UnityEngine
         public static readonly List<string> Errors = new List<string>();
         public static int ActiveSceneIndex { get; private set; } = -1;
         public static string ActiveSceneName => ActiveSceneIndex < 0 ? string.Empty : scenes[ActiveSceneIndex].name;
-        public static int SceneCount => scenes.Count;
-        public static int FrameCount { get; private set; }
+        internal static int FrameCount { get; private set; }
 
         public static void RegisterScene(string name, Action build) => scenes.Add((name, build));
 

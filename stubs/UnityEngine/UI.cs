@@ -67,7 +67,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
     }
 
     public class AsyncOperation { }
@@ -77,6 +76,6 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(string name) => Engine.LoadScene(name);
         public static void LoadScene(int index) => Engine.LoadScene(index);
         public static AsyncOperation LoadSceneAsync(int index) { Engine.LoadScene(index); return new AsyncOperation(); }
-        public static Scene GetActiveScene() => new Scene { name = Engine.ActiveSceneName, buildIndex = Engine.ActiveSceneIndex };
+        public static Scene GetActiveScene() => new Scene { name = Engine.ActiveSceneName };
     }
 }

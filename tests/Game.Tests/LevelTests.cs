@@ -200,6 +200,8 @@ namespace Game.Tests
             Assert.Equal("2/3", Play.Get<Text>("CustomersCount").text);
             Assert.Contains("placement 5", play.Out.ToString());
             Assert.Equal(0, PlayerPrefs.GetInt(MyConstants.MYCURRENT_COINSCOUNT));
+            Play.Gp.levelPopUpsManager.SetLevelFailText("Try again");
+            Assert.Equal("Try again", Play.Get<Text>("LevelFailText").text);
             play.Do("press Next", "wait 1");
             Assert.Equal("Level-2", Play.Get<Text>("LevelNumber").text);
         }
