@@ -13,8 +13,7 @@ namespace UnityEngine
         public float nearClipPlane = 0.3f;
         public Rect rect = new Rect(0, 0, 1, 1);
 
-        public static Camera main => Engine.SceneObjects().Where(g => g.liveActive && g.tag == "MainCamera")
-            .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => Engine.LiveComponents<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
 
         float HalfWidth => orthographicSize * (rect.width * Screen.width) / (rect.height * Screen.height);
 
@@ -126,7 +125,7 @@ namespace UnityEngine
             Vector2 d = direction.magnitude > 0 ? direction * (1 / direction.magnitude) : Vector2.zero;
             RaycastHit2D best = new RaycastHit2D();
             float bestT = float.MaxValue;
-            foreach (Collider2D c in Engine.SceneObjects().Where(g => g.liveActive).SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled))
+            foreach (Collider2D c in Engine.LiveComponents<Collider2D>().Where(c => c.enabled))
             {
                 Bounds b = c.WorldBox();
                 float t0 = 0, t1 = distance;

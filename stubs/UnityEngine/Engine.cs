@@ -52,6 +52,7 @@ namespace UnityEngine
         }
 
         public static IEnumerable<GameObject> SceneObjects() => roots.ToList().SelectMany(Tree);
+        internal static IEnumerable<T> LiveComponents<T>() => SceneObjects().Where(g => g.liveActive).SelectMany(g => g.components).OfType<T>();
         public static IEnumerable<GameObject> Tree(GameObject g) =>
             new[] { g }.Concat(g.transform.children.ToList().SelectMany(c => Tree(c.gameObject)));
         public static int Depth(GameObject g) => g.transform.parent == null ? 0 : 1 + Depth(g.transform.parent.gameObject);
@@ -63,9 +64,7 @@ namespace UnityEngine
         }
 
         /// <summary>Logs an exception that a script threw, as Unity does, and goes on.</summary>
-        public static void Report(Exception e, string where) => Fail(e, where);
-
-        internal static void Fail(Exception e, string where)
+        public static void Report(Exception e, string where)
         {
             while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             string at = e.StackTrace?.Split('\n').FirstOrDefault()?.Trim() ?? string.Empty;
@@ -103,25 +102,28 @@ namespace UnityEngine
                 object r = m.Invoke(c, Args(m, hasArg, arg));
                 if (r is IEnumerator e && c is MonoBehaviour mb) StartCoroutine(mb, e, null);
             }
-            catch (Exception e) { Fail(e, c.GetType().Name + "." + name); }
+            catch (Exception e) { Report(e, c.GetType().Name + "." + name); }
             return true;
+        }
+
+        /// <summary>Calls the method on every script of the object that has it; tells whether one had it.</summary>
+        static bool Broadcast(GameObject g, string name, object arg = null, bool hasArg = false)
+        {
+            bool any = false;
+            foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
+                if (!mb.destroyed) any |= Call(mb, name, arg, hasArg);
+            return any;
         }
 
         internal static void Send(GameObject g, string name, bool hasArg, object arg)
         {
-            if (!g.activeInHierarchy) return;
-            bool any = false;
-            foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
-                if (!mb.destroyed) any |= Call(mb, name, arg, hasArg);
-            if (!any) LogError("SendMessage " + name + " has no receiver! (" + g.name + ")");
+            if (g.activeInHierarchy && !Broadcast(g, name, arg, hasArg)) LogError("SendMessage " + name + " has no receiver! (" + g.name + ")");
         }
 
         /// <summary>Sends a mouse event (OnMouseDown, OnMouseUp, OnMouseDrag) to the object's scripts.</summary>
         public static void Mouse(GameObject g, string name)
         {
-            if (!g || !g.activeInHierarchy) return;
-            foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToList())
-                if (!mb.destroyed) Call(mb, name);
+            if (g && g.activeInHierarchy) Broadcast(g, name);
         }
 
         // ---- life cycle ----
@@ -176,7 +178,7 @@ namespace UnityEngine
             {
                 if (!co.routine.MoveNext()) { co.done = true; return; }
             }
-            catch (Exception e) { co.done = true; Fail(e, co.owner.GetType().Name + " coroutine"); return; }
+            catch (Exception e) { co.done = true; Report(e, co.owner.GetType().Name + " coroutine"); return; }
             object y = co.routine.Current;
             co.resumeFrame = FrameCount + 1;
             co.resumeTime = co.resumeRealtime = 0;
@@ -186,10 +188,16 @@ namespace UnityEngine
 
         // ---- objects ----
 
-        internal static void Destroy(Object o)
+        static GameObject RootOf(Object o)
         {
             GameObject g = o is Component c ? c.gameObject : o as GameObject;
             while (g && g.transform.parent != null) g = g.transform.parent.gameObject;
+            return g;
+        }
+
+        internal static void Destroy(Object o)
+        {
+            GameObject g = RootOf(o);
             if (g && g.isPrefab) { LogError("Destroying assets is not permitted to avoid data loss. (" + o.name + ")"); return; }
             if (o && !doomed.Contains(o)) doomed.Add(o);
         }
@@ -224,12 +232,7 @@ namespace UnityEngine
         /// <summary>Removes a component at once (a finished tween), rather than at the end of the frame.</summary>
         internal static void RemoveNow(Component c) => Kill(c);
 
-        internal static void KeepOnLoad(Object o)
-        {
-            GameObject g = o is Component c ? c.gameObject : o as GameObject;
-            while (g.transform.parent != null) g = g.transform.parent.gameObject;
-            g.kept = true;
-        }
+        internal static void KeepOnLoad(Object o) => RootOf(o).kept = true;
 
         internal static T Instantiate<T>(T original, Vector3? position, Quaternion? rotation, Transform parent) where T : Object
         {
@@ -303,7 +306,7 @@ namespace UnityEngine
         {
             FrameCount++;
             Time.Advance();
-            var all = SceneObjects().Where(g => g.liveActive).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            var all = LiveComponents<MonoBehaviour>().ToList();
             foreach (MonoBehaviour mb in all)
                 if (!mb.started && Live(mb)) { mb.started = true; Call(mb, "Start"); }
             Physics();
@@ -333,7 +336,7 @@ namespace UnityEngine
 
         static void Physics()
         {
-            var colliders = SceneObjects().Where(g => g.liveActive).SelectMany(g => g.components).OfType<Collider2D>().Where(c => c.enabled).ToList();
+            var colliders = LiveComponents<Collider2D>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -342,17 +345,11 @@ namespace UnityEngine
                     if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !a.Overlaps(b)) continue;
                     now.Add((a, b));
                     if (contacts.Contains((a, b))) continue;
-                    Trigger(a, b);
-                    Trigger(b, a);
+                    Broadcast(a.gameObject, "OnTriggerEnter2D", b, true);
+                    Broadcast(b.gameObject, "OnTriggerEnter2D", a, true);
                 }
             contacts.Clear();
             contacts.UnionWith(now);
-        }
-
-        static void Trigger(Collider2D self, Collider2D other)
-        {
-            foreach (MonoBehaviour mb in self.gameObject.components.OfType<MonoBehaviour>().ToList())
-                if (!mb.destroyed) Call(mb, "OnTriggerEnter2D", other, true);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
             Engine.Instantiate(original, position, rotation, parent);
         public static T FindObjectOfType<T>() where T : Object =>
-            Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+            Engine.LiveComponents<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
@@ -74,7 +74,7 @@ namespace UnityEngine
             c.Attach(this);
             components.Add(c);
             foreach (Type need in c.Requires())
-                if (GetComponent(need) == null) { Component r = (Component)Activator.CreateInstance(need, true); r.Attach(this); components.Add(r); }
+                if (GetComponent(need) == null) AddComponent(need);
             Engine.Woken(this, c);
             return c;
         }

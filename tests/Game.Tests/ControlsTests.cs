@@ -98,10 +98,9 @@ namespace Game.Tests
             Assert.False(Play.Active("Focus") || Play.Active("ItemTip"));
             play.ServeItem(item);
             play.Do("click CalcTotal", "wait 0.6");
-            foreach (Transform note in Play.Gp.wallet.transform)
-                if (note.GetComponent<CurrencyNoteInWallet>() != null) play.Do("click " + note.name, "wait 0.5");
+            play.TakeNotes();
             Assert.True(Play.Active("RemainingAmountTip"));
-            play.PayCash();
+            play.GiveChange();
             Assert.False(Play.Active("RemainingAmountTip"));
             Assert.Equal(1, Play.Gp.currentCustomerServedInThisLevel);
         }

@@ -91,8 +91,18 @@ namespace Game.Tests
         /// <summary>Takes every note from the wallet, then hands back the change, largest note first.</summary>
         public void PayCash()
         {
+            TakeNotes();
+            GiveChange();
+        }
+
+        public void TakeNotes()
+        {
             foreach (Transform note in Gp.wallet.transform)
                 if (note.GetComponent<CurrencyNoteInWallet>() != null) Do("click " + note.name, "wait 0.5");
+        }
+
+        public void GiveChange()
+        {
             Customer c = Gp.customerScript;
             while (c && c.myOrderRemainingDueAmount > 0.05f)
             {
