@@ -57,16 +57,16 @@ public class CalculatorManager : MonoBehaviour {
 		Debug.Log ("-- Clear Char --");
 		if(!doneTotal)
 		{
-			if(calculatorDisplayText.text.Length > 0)
+			// Only what was keyed for this item is taken back; the prompt text is not keyed text.
+			if(displayTextIndex > 0)
 			{
 				calculatorDisplayText.text = calculatorDisplayText.text.Remove(calculatorDisplayText.text.Length-1);
 				displayTextIndex --;
-				// Reads the character after the removed one, which throws if that index is past
-				// the end of itemCostText.
+				// Reads the character after the removed one.
 				Debug.Log (" -- Display Index -- "+displayTextIndex+" -- ItemCost Value --"+itemCostText.text[displayTextIndex+1]);
-					// Points the hint back at the digit just removed; the button index is the
-					// digit's value, so a '.' at that position would make int.Parse throw.
-					gp_Manager.SetHandHint (calculatorButtons[int.Parse(itemCostText.text[displayTextIndex].ToString())].gameObject, hintPositionOnCalculatorButtons);
+					// Points the hint back at the character just removed: the last button for a '.',
+					// as in UpdateDisplayText, else the button indexed by the digit's value.
+					gp_Manager.SetHandHint (calculatorButtons[itemCostText.text[displayTextIndex] == '.' ? calculatorButtons.Length-1 : int.Parse(itemCostText.text[displayTextIndex].ToString())].gameObject, hintPositionOnCalculatorButtons);
 			}
 		}
 		else

@@ -54,7 +54,11 @@ namespace Game.Tests
             Assert.Equal(price + "$", Play.Get<TextMesh>("ItemCost").text);
             Assert.Equal(item, Play.Get<SpriteRenderer>("ItemOnMachine").sprite.name);
             Assert.Equal(0.6f, Play.Get("MachineBase").transform.localPosition.y, 3);
-            play.Key("Calc", price.Substring(0, 1));
+            play.Do("click CalcClear", "wait 0.1");
+            Assert.Equal("ENTER COST HERE!", Play.Get<TextMesh>("CalculatorDisplay").text);
+            play.Key("Calc", price.Substring(0, 2));
+            play.Do("click CalcClear", "wait 0.1");
+            Assert.Same(Play.Get("CalcDot").transform, Play.Gp.hint_GO.transform.parent);
             play.Do("click CalcClear", "wait 0.1");
             Assert.Equal(string.Empty, Play.Get<TextMesh>("CalculatorDisplay").text);
             play.Key("Calc", "9" + price);
