@@ -126,6 +126,8 @@ public class CreditCardMachineManager : MonoBehaviour {
 				costDisplayText.text = costDisplayText.text.Remove(costDisplayText.text.Length-1);
 				// The clamp below keeps costIndex at zero or more after removing a character.
 				costIndex --;
+				// The amount is short again, so Enter waits until it is typed in full.
+				DiableEnterButton ();
 			}
 			if(costIndex < 0)
 			{

@@ -40,10 +40,8 @@ namespace Game.Tests
             play.Key("Card", total);
             Assert.Equal(total, Play.Get<TextMesh>("CardDisplay").text);
             var machine = Play.Gp.creditCardMachine;
-            machine.DiableEnterButton();
-            play.Do("click CardEnter", "wait 0.6");
+            play.Do("click CardClear", "wait 0.1", "click CardEnter", "wait 0.6");
             Assert.Equal(Vector3.one, machine.transform.localScale);
-            play.Do("click CardClear", "wait 0.1");
             play.Key("Card", total.Substring(total.Length - 1));
             play.Do("click CardEnter", "wait 1.5");
             Assert.Equal(Vector3.zero, machine.transform.localScale);
