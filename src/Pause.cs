@@ -41,6 +41,7 @@ public class Pause : MonoBehaviour
     public void ResumeClick()
     {
         Exit.stopExitPopUp = false;
+        GamePlayManager.isGameActive = true;
         
 
         Time.timeScale = 1;

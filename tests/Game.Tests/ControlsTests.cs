@@ -50,6 +50,7 @@ namespace Game.Tests
             Assert.False(GamePlayManager.isGameActive);
             play.Do("press PanelResume", "wait 0.6");
             Assert.False(Play.Active("PausePanel"));
+            Assert.True(GamePlayManager.isGameActive);
 
             float y = Play.Get("GearHome").transform.localPosition.y;
             play.Do("press GearButton", "wait 0.5");
