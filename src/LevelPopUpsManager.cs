@@ -76,6 +76,9 @@ public class LevelPopUpsManager : MonoBehaviour {
 	void Start () 
     {
       
+        // The settings icons show the saved music and effects settings.
+        soundONSprite.SetActive(MyPrefs.GetBool(MyConstants.KEY_BGSOUND));
+        musicONSprite.SetActive(MyPrefs.GetBool(MyConstants.KEY_SFX_SOUND));
 	}
 	
 	// Update is called once per frame
@@ -627,6 +630,8 @@ public class LevelPopUpsManager : MonoBehaviour {
     public void SettingsButton()
     {
         GamePlayManager.isGameActive = false;
+        // The Gear may have changed the music since the level started.
+        Start();
 
         settingsPopUp.SetActive(true);
     }

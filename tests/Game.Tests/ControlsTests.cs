@@ -20,7 +20,9 @@ namespace Game.Tests
             Assert.False(Play.Active("PausePopUp"));
             Assert.True(GamePlayManager.isGameActive);
 
-            play.Do("press SettingsButton", "wait 0.6", "press Sound");
+            play.Do("press GearButton", "wait 0.5", "press GearMusic", "press SettingsButton", "wait 0.6");
+            Assert.False(Play.Active("SoundOn"));
+            play.Do("press Sound", "press Sound");
             Assert.False(Play.Get<AudioSource>("audio_BG").isPlaying);
             Assert.False(Play.Active("SoundOn") || MyPrefs.GetBool(MyConstants.KEY_BGSOUND));
             play.Do("press Sound", "press SFX");
