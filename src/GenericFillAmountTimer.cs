@@ -29,10 +29,11 @@ public class GenericFillAmountTimer : MonoBehaviour {
 
 	IEnumerator FillTimerE () {
 		startTime = Time.fixedTime;
+		// Each run starts from empty.
+		fillAmount = 0;
 
 		for (int count = 0; count < 100; count++) {
 
-			// fillAmount is not reset here, so the fill carries on from its current value.
 			fillAmount = fillAmount + .01f;
 			imgToFill.fillAmount = fillAmount;
 			yield return new WaitForSeconds (waitTime);

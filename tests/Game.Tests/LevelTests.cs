@@ -131,7 +131,9 @@ namespace Game.Tests
             Assert.Equal(4, PlayerPrefs.GetInt(MyConstants.MYCURRENT_CANDIESCOUNT));
             Assert.Equal(20f, Customer.customerPatience);
             Assert.True(bar.localScale.x > 0.9f);
-            play.Do("wait 21", "press NoCandy", "wait 4");
+            play.Do("wait 21");
+            Assert.InRange(Play.Get<Image>("CandyTimer").fillAmount, 0.2f, 0.3f);
+            play.Do("press NoCandy", "wait 4");
             Assert.Equal(0, Play.Gp.currentCustomerServedInThisLevel);
             Assert.Equal(2, Play.Gp.numberOfCustomerGenerated);
         }
