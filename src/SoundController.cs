@@ -174,14 +174,10 @@ public class SoundController : MonoBehaviour
         if (SFX_Sound())
         audio_CustomerPatienceIncreased.Play();
     }
-    /// <summary>
-    /// Uses the served-customer clip, so Stop_CustomerAutoServed does not stop the sound this
-    /// starts.
-    /// </summary>
     public void Play_CustomerAutoServed()
     {
         if (SFX_Sound())
-        audio_CustomerServed.Play();
+        audio_CustomerAutoServed.Play();
     }
     public void Play_HintsToggle()
     {

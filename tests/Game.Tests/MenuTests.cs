@@ -145,6 +145,8 @@ namespace Game.Tests
             MyPrefs.SetBool(MyConstants.KEY_SFX_SOUND, true);
             sound.Play_CalculatorButton();
             Assert.True(sound.audio_CalculatorButton.isPlaying);
+            sound.Play_CustomerAutoServed();
+            Assert.True(sound.audio_CustomerAutoServed.isPlaying);
             sound.Disable_BG();
             sound.Play_BG();
             Assert.False(sound.audio_BG.isPlaying);
