@@ -154,7 +154,8 @@ namespace GameHost
                 GameObject shelf = Obj("Shelf" + categoryNames[c], null, 4.5f, 2.2f, c == 0);
                 categoryManager.categoryItemsParent[c] = shelf;
                 var items = new List<TableItem>();
-                for (int i = 0; i < 3; i++)
+                // The tutorial's shelves hold one item each, so its order is the item it focuses on.
+                for (int i = 0; i < (tutorial ? 1 : 3); i++)
                 {
                     int item = i;
                     GameObject g = Touch(itemNames[c][i], shelf, -1.3f + 1.3f * i, 0, 0.9f, 0.9f);

@@ -95,8 +95,8 @@ namespace Game.Tests
             Assert.Equal(Play.Get("CategoryFruits").transform.position, focus.position);
             play.Do("click CategoryFruits", "wait 0.4");
             Assert.True(Play.Active("ItemTip") && !Play.Active("CategoryTip"));
-            Assert.Equal(Play.Get("Apple").transform.position, focus.position);
             string item = Play.Order().Single();
+            Assert.Equal(Play.Get(item).transform.position, focus.position);
             play.Do("click " + item, "wait 0.5");
             Assert.False(Play.Active("Focus") || Play.Active("ItemTip"));
             play.ServeItem(item);
