@@ -163,7 +163,7 @@ namespace UnityEngine
         {
             if (!owner.gameObject.activeInHierarchy)
             {
-                LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                LogError("Coroutine " + (name == null ? string.Empty : "'" + name + "' ") + "couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
             var co = new Coroutine { routine = routine, methodName = name, owner = owner };

@@ -153,11 +153,6 @@ namespace UnityEngine
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
                 return null;
             }
-            if (!gameObject.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started because the the game object '" + name + "' is inactive!");
-                return null;
-            }
             var routine = (IEnumerator)m.Invoke(this, Engine.Args(m, hasValue, value));
             return Engine.StartCoroutine(this, routine, methodName);
         }
