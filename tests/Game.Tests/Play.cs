@@ -54,6 +54,8 @@ namespace Game.Tests
         public static T Get<T>(string name) => Get(name).GetComponent<T>();
         public static T One<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
         public static GamePlayManager Gp => One<GamePlayManager>();
+        /// <summary>A new object with the script on it, as a scene would hold it.</summary>
+        public static T Attach<T>(string name = "Test") where T : Component => new GameObject(name).AddComponent<T>();
         public static bool Active(string name) => Shell.Find(name) != null;
 
         public void Level(int n) => Do("press Level" + n, "wait 1", "press Play", "wait 2");

@@ -1,13 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
     /// <summary>The rules the jobs rest on that need no screen, through the game's classes on the engine stand-in.</summary>
     public class RulesTests
     {
-        static T Attach<T>(string name = "Test") where T : Component => new GameObject(name).AddComponent<T>();
 
         [Fact]
         public void WalletHandsOverTheFewestNotesInRisingSortingOrder()

@@ -3,6 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Play;
 
 namespace Game.Tests
 {
@@ -10,7 +11,6 @@ namespace Game.Tests
     public class ScriptsTests
     {
         static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }
-        static T Attach<T>(string name = "Test") where T : Component => new GameObject(name).AddComponent<T>();
         static Camera MainCamera()
         {
             var cam = Attach<Camera>("Main Camera");
