@@ -85,12 +85,14 @@ public class LevelPopUpsManager : MonoBehaviour {
 	void Update ()
     {
   
-        // The S key shows two stars; this runs in builds too and can raise the saved star record.
+        // The S key shows two stars; an editor aid only, as it can raise the saved star record.
+#if UNITY_EDITOR
         if (Input.GetKeyDown("s"))
         {
 
             EnableStarsFunction(2);
         }
+#endif
 
     }
 

@@ -198,7 +198,7 @@ namespace Game.Tests
         {
             using var play = new Play();
             play.Level(1);
-            play.Do("press RobotButton", "wait 5", "press RobotButton", "wait 5");
+            play.Do("press RobotButton", "wait 5", "key S", "press RobotButton", "wait 5");
             Assert.Equal(3, Play.Gp.numberOfCustomerGenerated);
             play.Do("wait 16", "press NoCandy", "wait 5");
             Assert.True(Play.Active("FailBanner") && Play.Active("CustomersCross"));
@@ -206,6 +206,7 @@ namespace Game.Tests
             Assert.Equal("2/3", Play.Get<Text>("CustomersCount").text);
             Assert.Contains("placement 5", play.Out.ToString());
             Assert.Equal(0, PlayerPrefs.GetInt(MyConstants.MYCURRENT_COINSCOUNT));
+            Assert.Equal(0, PlayerPrefs.GetInt("LevelStar1"));
             Play.Gp.levelPopUpsManager.SetLevelFailText("Try again");
             Assert.Equal("Try again", Play.Get<Text>("LevelFailText").text);
             play.Do("press Next", "wait 1");
