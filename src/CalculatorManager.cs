@@ -42,7 +42,7 @@ public class CalculatorManager : MonoBehaviour {
 		// text is expected to carry one extra trailing character.
 		if(!doneTotal && calculatorDisplayText.text.Length == itemCostText.text.Length-1)
 		{
-			tempfloat				=		float.Parse(calculatorDisplayText.text);
+			tempfloat				=		float.Parse(calculatorDisplayText.text, System.Globalization.CultureInfo.InvariantCulture);
 			valuesToCalculate.Add (tempfloat);
 			valueAdded				=		true;
 			DisableAddButton();
@@ -87,7 +87,7 @@ public class CalculatorManager : MonoBehaviour {
 		{
 			if(calculatorDisplayText.text.Length == itemCostText.text.Length-1)
 			{
-				tempfloat				=		float.Parse(calculatorDisplayText.text);
+				tempfloat				=		float.Parse(calculatorDisplayText.text, System.Globalization.CultureInfo.InvariantCulture);
 				valuesToCalculate.Add (tempfloat);
 				UpdateHistoryText();
 			}

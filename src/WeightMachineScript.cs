@@ -26,7 +26,7 @@ public class WeightMachineScript : MonoBehaviour {
 	public void AssignItemSpriteOnMachine ( Sprite _itemSprite , float _itemPrice) {
 		itemOnMachineSpriteRenderer.sprite = _itemSprite;
 		// assing price here.
-		itemCostTextMesh.text = _itemPrice + "$";
+		itemCostTextMesh.text = _itemPrice.ToString (System.Globalization.CultureInfo.InvariantCulture) + "$";
 		EnableItemOnMachineWithAnimation ();
 	}
 

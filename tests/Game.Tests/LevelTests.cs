@@ -44,6 +44,7 @@ namespace Game.Tests
         {
             using var play = new Play();
             play.Level(1);
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); // a device that writes 2,5
             var order = Play.Order();
             Assert.Equal(2, order.Count);
             string item = order[0], price = Play.Prices[item].ToString(System.Globalization.CultureInfo.InvariantCulture);
@@ -64,7 +65,7 @@ namespace Game.Tests
             play.Key("Calc", "9" + price);
             Assert.Equal(price, Play.Get<TextMesh>("CalculatorDisplay").text);
             play.Do("click CalcAdd", "wait 0.1");
-            Assert.Equal(price + " + ", Play.Get<TextMesh>("CalculatorHistory").text);
+            Assert.Equal(Play.Prices[item] + " + ", Play.Get<TextMesh>("CalculatorHistory").text);
             play.Key("Calc", "1");
             Assert.Equal(string.Empty, Play.Get<TextMesh>("CalculatorDisplay").text);
             play.Do("click ItemOnMachine", "wait 1.1");
