@@ -62,8 +62,8 @@ public class CreditCardMachineManager : MonoBehaviour {
 		this.gameObject.SetActive (true);
 		this.gameObject.transform.localScale = Vector3.zero;
 		// Taken from the customer's bill as float.ToString, so the string may hold a decimal
-		// point.
-		totalCostString = gp_Manager.customerScript.myOrderTotalBillAmount.ToString();
+		// point, written '.' whatever the device's locale, as the machine's last button.
+		totalCostString = gp_Manager.customerScript.myOrderTotalBillAmount.ToString(System.Globalization.CultureInfo.InvariantCulture);
 		iTween.ScaleTo (this.gameObject, 
 		                iTween.Hash 
 		                ("time" , 0.5f,

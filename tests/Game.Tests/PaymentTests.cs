@@ -10,9 +10,9 @@ namespace Game.Tests
         static Customer Customer => Play.Gp.customerScript;
 
         /// <summary>Buys the machine in the level's store, starts the level, and serves customers in cash until one brings `thing`.</summary>
-        static Play UntilACustomerBrings(int level, string buy, string thing)
+        static Play UntilACustomerBrings(int level, string buy, string thing, int seed = 1)
         {
-            var play = new Play();
+            var play = new Play(seed: seed);
             PlayerPrefs.SetInt(MyConstants.MYCURRENT_COINSCOUNT, 100);
             play.Do("press Level" + level, "wait 1", "press StoreButton", "wait 0.6", "press MachinesTab", "press " + buy, "press StoreCross", "wait 0.6", "press Play", "wait 2");
             Assert.Equal(0, PlayerPrefs.GetInt(MyConstants.MYCURRENT_COINSCOUNT));
@@ -29,8 +29,9 @@ namespace Game.Tests
         [Fact]
         public void CardIsSwipedKeyedEnteredAndHandedBackWithItsReceipt()
         {
-            using var play = UntilACustomerBrings(2, "BuyCardMachine", "Card");
+            using var play = UntilACustomerBrings(2, "BuyCardMachine", "Card", seed: 2);
             int served = Play.Gp.currentCustomerServedInThisLevel;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE"); // a device that writes 11,5
             play.Do("drag Card CardMachineOnTable", "wait 0.6");
             Assert.True(Play.Active("CardMachine"));
             Assert.Same(Play.Get("CardMachineOnTable").transform, Customer.myCreditCard.transform.parent);
