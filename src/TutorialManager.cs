@@ -92,7 +92,7 @@ public class TutorialManager : MonoBehaviour
             if (tableItemPopUp)
             {
                 // Hides the previous hint so only the table item hint is shown.
-                categoryButtonPopUp.SetActive(false);
+                if (categoryButtonPopUp) categoryButtonPopUp.SetActive(false);
                 tableItemPopUp.SetActive(true);
             }
         }
@@ -115,10 +115,11 @@ public class TutorialManager : MonoBehaviour
     {
         Debug.Log("Focus Disabled");
         focusCircleParent.SetActive(false);
-        customerFacePopUp.SetActive(false);
-        customerOrderpopUp.SetActive(false);
-        categoryButtonPopUp.SetActive(false);
-        tableItemPopUp.SetActive(false);
-        remainingAmountPopUp.SetActive(false);
+        // Each popup is optional, as in the Enable steps.
+        if (customerFacePopUp) customerFacePopUp.SetActive(false);
+        if (customerOrderpopUp) customerOrderpopUp.SetActive(false);
+        if (categoryButtonPopUp) categoryButtonPopUp.SetActive(false);
+        if (tableItemPopUp) tableItemPopUp.SetActive(false);
+        if (remainingAmountPopUp) remainingAmountPopUp.SetActive(false);
     }
 }

@@ -97,6 +97,7 @@ namespace Game.Tests
             Assert.True(Play.Active("ItemTip") && !Play.Active("CategoryTip"));
             string item = Play.Order().Single();
             Assert.Equal(Play.Get(item).transform.position, focus.position);
+            Play.One<TutorialManager>().customerFacePopUp = null; // a scene that leaves this popup out
             play.Do("click " + item, "wait 0.5");
             Assert.False(Play.Active("Focus") || Play.Active("ItemTip"));
             play.ServeItem(item);
