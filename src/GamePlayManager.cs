@@ -465,8 +465,8 @@ public class GamePlayManager : MonoBehaviour
 	/// </summary>
 	public void StartGamePlay()
 	{
-		// Guards against repeat clicks. playButtonClicked is reset only in ResetStaticVariables,
-		// so a run with too few baskets cannot be started again until the game is re-initialised.
+		// Guards against repeat clicks. playButtonClicked is reset in ResetStaticVariables and as
+		// any popup closes (PopUps), so Play starts the level once the store has sold the baskets.
 		if (!playButtonClicked)
 		{
 			playButtonClicked = true;
