@@ -63,11 +63,14 @@ public class Exit : MonoBehaviour
 
 
 
+        // An editor aid only: it stops EnableExitClick, so the back key would stay blocked.
+#if UNITY_EDITOR
         if(Input.GetKeyDown(KeyCode.S))
         {
             StopCoroutine("AnimStopE");
             StopCoroutine("EnableExitClick");
         }
+#endif
     }
 
     public void ExitClicked()
