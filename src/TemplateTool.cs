@@ -118,7 +118,7 @@ public class TemplateTool : MonoBehaviour {
 
     /// <summary>
     /// The short wait lets the current input event finish. The collider is disabled so this tool
-    /// can't be picked again, then control passes to nextTool.
+    /// can't be picked again, then control passes to nextTool, unless this is the last tool.
     /// </summary>
     IEnumerator MoveBackE()
     {
@@ -127,7 +127,8 @@ public class TemplateTool : MonoBehaviour {
         stationaryGO.SetActive(true);
         moveableGO.SetActive(false);
         _boxCollider2D.enabled = false;
-        nextTool.SendMessage("CanMove");
+        if (!isLastTool)
+            nextTool.SendMessage("CanMove");
 
     }
 }
