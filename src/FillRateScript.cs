@@ -25,16 +25,17 @@ public class FillRateScript : MonoBehaviour {
 
 	/// <summary>
 	/// The fill follows elapsed time over timeToFillImage. For example, with 2s at 1s elapsed it is
-	/// 0.5. Updates stop once the fill reaches finalFillAmount.
+	/// 0.5. Updates stop once the fill reaches finalFillAmount, where it ends.
 	/// </summary>
 	IEnumerator FillImage () {
 		float timer = 0f;
 		while (timer < timeToFillImage) {
 			if (thisImage.fillAmount < finalFillAmount) {
-				thisImage.fillAmount = timer / timeToFillImage;
+				thisImage.fillAmount = Mathf.Min (timer / timeToFillImage, finalFillAmount);
 			}
 			timer += Time.deltaTime;
 			yield return null;
 		}
+		thisImage.fillAmount = finalFillAmount;
 	}
 }

@@ -144,6 +144,7 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
+        public static float Min(float a, float b) => a < b ? a : b;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
     }
 }
