@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 11 and 12: the in-level controls and the tutorial.</summary>
+    /// <summary>The in-level controls and the tutorial.</summary>
     public class ControlsTests
     {
         [Fact]

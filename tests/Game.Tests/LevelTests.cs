@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 3 to 9: the level start, serving, paying, patience and the level's end.</summary>
+    /// <summary>The level start, serving, paying, patience and the level's end.</summary>
     public class LevelTests
     {
         static Customer Customer => Play.Gp.customerScript;

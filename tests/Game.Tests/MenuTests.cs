@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 1, 2, 13 and 14: first launch, the menu, sound and ads.</summary>
+    /// <summary>First launch, the menu, sound and ads.</summary>
     public class MenuTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 6 and 7: card and phone payments once the machines are bought in the store.</summary>
+    /// <summary>Card and phone payments once the machines are bought in the store.</summary>
     public class PaymentTests
     {
         static Customer Customer => Play.Gp.customerScript;

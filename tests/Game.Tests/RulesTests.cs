@@ -5,7 +5,7 @@ using static Game.Tests.Play;
 
 namespace Game.Tests
 {
-    /// <summary>The rules the jobs rest on that need no screen, through the game's classes on the engine stand-in.</summary>
+    /// <summary>The rules of play that need no screen, through the game's classes on the engine stand-in.</summary>
     public class RulesTests
     {
 

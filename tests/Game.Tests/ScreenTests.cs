@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Jobs 15 and 16: the screen-fitting scripts and the other animations, in the scenes that hold them.</summary>
+    /// <summary>The screen-fitting scripts and the other animations, in the scenes that hold them.</summary>
     public class ScreenTests
     {
         const float Width = 10f * 1920 / 1080;

@@ -7,7 +7,7 @@ using static Game.Tests.Play;
 
 namespace Game.Tests
 {
-    /// <summary>Job 17: the scripts that no screen holds, attached to objects as a scene would, run through the engine's frames.</summary>
+    /// <summary>The scripts that no screen holds, attached to objects as a scene would, run through the engine's frames.</summary>
     public class ScriptsTests
     {
         static void Frames(int n) { for (int i = 0; i < n; i++) Engine.Frame(); }

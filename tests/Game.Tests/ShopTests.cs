@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Job 10: the store.</summary>
+    /// <summary>The store.</summary>
     public class ShopTests
     {
         static int Coins => PlayerPrefs.GetInt(MyConstants.MYCURRENT_COINSCOUNT);
