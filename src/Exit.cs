@@ -113,7 +113,7 @@ public class Exit : MonoBehaviour
         // after 0.5 s of real time. Otherwise play resumes.
         if(stopExitPopUp)
         {
-            StartCoroutine(wait5sec());
+            StartCoroutine(ExitPopupCloseDelayRealtime());
         }
         else
         {
@@ -128,7 +128,7 @@ public class Exit : MonoBehaviour
         exitPopupParent.SetActive(false);
     }
 
-    IEnumerator wait5sec()
+    IEnumerator ExitPopupCloseDelayRealtime()
     {
         // Real time is used so the wait still ends when Time.timeScale is 0.
         float start = Time.realtimeSinceStartup;
