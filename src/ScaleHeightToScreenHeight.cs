@@ -31,7 +31,7 @@ public class ScaleHeightToScreenHeight : MonoBehaviour {
         transform.localScale = new Vector3(1, 1, 1); //reset
 
         // Get Image Prop
-        float width = sr.sprite.bounds.size.y;
+        float height = sr.sprite.bounds.size.y;
 
         // Get device Prop
         float DeviceHeight = Camera.main.orthographicSize * 2; //always same for a device
@@ -40,7 +40,7 @@ public class ScaleHeightToScreenHeight : MonoBehaviour {
         Vector3 ts = transform.localScale;
         // The visible world height is twice the orthographic size. For example, size 5 with a
         // 2-unit tall sprite gives a scale of 5.
-        ts.y = DeviceHeight / width;
+        ts.y = DeviceHeight / height;
         transform.localScale = ts;
         // The same factor is used on x so the sprite keeps its aspect ratio.
         transform.localScale = new Vector3 (ts.y , ts.y , 0);
