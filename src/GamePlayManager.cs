@@ -578,19 +578,19 @@ public class GamePlayManager : MonoBehaviour
 		// Average of each served customer's remaining patience-bar scale, divided by every
 		// customer generated, so customers who were not served pull the average down. Example: two
 		// served at 0.8 and 0.4 out of 3 generated gives 1.2 / 3 = 0.4, which is 3 stars.
-		float tot_Remaining_Pat_Percentage = totalRemainingCustomerPatience / numberOfCustomerGenerated;
-		Debug.Log(" -- Total Remaining Patience of This Level -- " + tot_Remaining_Pat_Percentage);
+		float averageRemainingPatience = totalRemainingCustomerPatience / numberOfCustomerGenerated;
+		Debug.Log(" -- Total Remaining Patience of This Level -- " + averageRemainingPatience);
 		// The 2-star band starts at 0.2. Only an average that is not a number (no customer
 		// generated) falls through to 0 stars.
-		if (tot_Remaining_Pat_Percentage >= 0.4f)
+		if (averageRemainingPatience >= 0.4f)
 		{
 			return 3;
 		}
-		else if (tot_Remaining_Pat_Percentage >= 0.2f && tot_Remaining_Pat_Percentage < 0.4f)
+		else if (averageRemainingPatience >= 0.2f && averageRemainingPatience < 0.4f)
 		{
 			return 2;
 		}
-		else if (tot_Remaining_Pat_Percentage < 0.2f)
+		else if (averageRemainingPatience < 0.2f)
 		{
 			return 1;
 		}
