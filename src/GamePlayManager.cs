@@ -1085,13 +1085,13 @@ public class GamePlayManager : MonoBehaviour
 		nfcMachine.GenerateReceipt();
 	}
 	/// <summary>
-	/// Delivers the mobile mobile to customer after completion of payments on NFC machine.
+	/// Delivers the mobile to customer after completion of payments on NFC machine.
 	/// </summary>
-	public void DeliverMobileMobileToCustomer()
+	public void DeliverMobileToCustomer()
 	{
-		StartCoroutine("DeliverMobileMobileToCustomer_E");
+		StartCoroutine("DeliverMobileToCustomer_E");
 	}
-	IEnumerator DeliverMobileMobileToCustomer_E()
+	IEnumerator DeliverMobileToCustomer_E()
 	{
 		mobile.gameObject.transform.SetParent(customerScript.gameObject.transform);
 		iTween.MoveTo(mobile.gameObject, iTween.Hash("position", mobileDefaultPositionOnCustomer, "time", 1.0f, "islocal", true));

@@ -25,7 +25,7 @@ public class Mobile : MonoBehaviour {
 				SoundController._soundController.Play_MobileDeliverToCustomer ();
 			}
 			myCollider.enabled = false;
-			gp_Manager.DeliverMobileMobileToCustomer ();
+			gp_Manager.DeliverMobileToCustomer ();
 			gp_Manager.DisableHandHint ();
 		}
 	}
