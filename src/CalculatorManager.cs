@@ -11,7 +11,7 @@ public class CalculatorManager : MonoBehaviour {
 	public TextMesh calculatorHistoryText;
 	public int historyTextLength;
 	int displayTextIndex;
-	float tempfloat;
+	float keyedValue;
 	List <float> valuesToCalculate =  new List<float>();
 	float sum;
 	public static bool valueAdded;
@@ -42,8 +42,8 @@ public class CalculatorManager : MonoBehaviour {
 		// text is expected to carry one extra trailing character.
 		if(!doneTotal && calculatorDisplayText.text.Length == itemCostText.text.Length-1)
 		{
-			tempfloat				=		float.Parse(calculatorDisplayText.text, System.Globalization.CultureInfo.InvariantCulture);
-			valuesToCalculate.Add (tempfloat);
+			keyedValue				=		float.Parse(calculatorDisplayText.text, System.Globalization.CultureInfo.InvariantCulture);
+			valuesToCalculate.Add (keyedValue);
 			valueAdded				=		true;
 			DisableAddButton();
 			UpdateHistoryText();
@@ -87,8 +87,8 @@ public class CalculatorManager : MonoBehaviour {
 		{
 			if(calculatorDisplayText.text.Length == itemCostText.text.Length-1)
 			{
-				tempfloat				=		float.Parse(calculatorDisplayText.text, System.Globalization.CultureInfo.InvariantCulture);
-				valuesToCalculate.Add (tempfloat);
+				keyedValue				=		float.Parse(calculatorDisplayText.text, System.Globalization.CultureInfo.InvariantCulture);
+				valuesToCalculate.Add (keyedValue);
 				UpdateHistoryText();
 			}
 			// The sum starts at zero on each total, so a second total bills the same amount.
@@ -160,11 +160,11 @@ public class CalculatorManager : MonoBehaviour {
 		if(calculatorHistoryText.text.Length > historyTextLength)
 		{
 			calculatorHistoryText.text = calculatorHistoryText.text.Remove(0,calculatorHistoryText.text.Length-historyTextLength);
-			calculatorHistoryText.text += tempfloat+" + ";
+			calculatorHistoryText.text += keyedValue+" + ";
 		}
 		else
 		{
-			calculatorHistoryText.text += tempfloat+" + ";
+			calculatorHistoryText.text += keyedValue+" + ";
 		}
 		ResetCalculatorText();
 	}
@@ -228,7 +228,7 @@ public class CalculatorManager : MonoBehaviour {
 	{
 		calculatorDisplayText.text	=			"ENTER COST HERE!";
 		calculatorHistoryText.text	=			string.Empty;
-		tempfloat					=			0;
+		keyedValue					=			0;
 		displayTextIndex			=			0;
 		sum							=			0;
 		doneTotal					=			false;
