@@ -34,31 +34,31 @@ public class Wallet : MonoBehaviour
     {
         wallet.GetComponent<Collider2D>().enabled = false;
         // The amount is rounded up, so a payment of 24.5 gives notes worth 25.
-        int num = Mathf.CeilToInt(amount), amtNum = Mathf.CeilToInt(amount), i = 0, count = 2;
-        float sortOrderCnt = 0.0f;
+        int remainingAmount = Mathf.CeilToInt(amount), notesOfThisValue = Mathf.CeilToInt(amount), i = 0, sortingOrder = 2;
+        float pileOffset = 0.0f;
 
         // Any remainder smaller than the smallest note is left without a note.
-        while (num > 0 && i < billsAmountList.Length)
+        while (remainingAmount > 0 && i < billsAmountList.Length)
         {
-            if (num >= billsAmountList[i])
+            if (remainingAmount >= billsAmountList[i])
             {
-                amtNum = num / billsAmountList[i];
-                num %= billsAmountList[i];
+                notesOfThisValue = remainingAmount / billsAmountList[i];
+                remainingAmount %= billsAmountList[i];
 
-                for (int j = 0; j < amtNum; j++)
+                for (int j = 0; j < notesOfThisValue; j++)
                 {
                     GameObject g = Instantiate(currenyNotesList[i]) as GameObject;
                     SpriteRenderer gSpriteRenderer = g.GetComponent<SpriteRenderer>();
                     gSpriteRenderer.sortingLayerName = currencyNotesSortingLayer;
                     // Sorting order starts at 2 and goes up with each note, so later notes draw on
                     // top.
-                    gSpriteRenderer.sortingOrder = count++;
+                    gSpriteRenderer.sortingOrder = sortingOrder++;
                     g.transform.parent = this.gameObject.transform;
                     // Each note is offset a further 0.05 along all three axes, so the pile can be
                     // seen.
-                    g.transform.localPosition = Vector3.one * -sortOrderCnt;
+                    g.transform.localPosition = Vector3.one * -pileOffset;
                     g.name = billsAmountList[i].ToString();
-                    sortOrderCnt += 0.05f;
+                    pileOffset += 0.05f;
                 }
             }
             i++;
