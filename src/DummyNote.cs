@@ -39,7 +39,7 @@ public class DummyNote : MonoBehaviour
                 StartCoroutine("EnableClick");
 				gp_Manager.ReturnDueAmount(myValue);
 				GameObject myDestination = gp_Manager.wallet.gameObject;
-				GameObject g_GameObject = Instantiate(note) as GameObject;
+				GameObject g_GameObject = Instantiate(note);
 				g_GameObject.transform.parent = this.gameObject.transform;
 				g_GameObject.transform.localPosition = Vector3.zero;
                 if(SoundController._soundController)

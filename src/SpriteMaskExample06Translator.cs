@@ -11,7 +11,7 @@ public class SpriteMaskExample06Translator : MonoBehaviour
 	
 	void Start ()
 	{
-		basePosition = (Vector2)target.localPosition;
+		basePosition = target.localPosition;
 		// Only the span is kept. With min (0,0) and max (2,1) the target swings between
 		// basePosition ± (2,1).
 		deltaPosition = max - min;
@@ -22,6 +22,6 @@ public class SpriteMaskExample06Translator : MonoBehaviour
 		float s = Mathf.Sin (Time.time);
 		Vector2 delta = deltaPosition;
 		delta.Scale (new Vector2 (s, s));
-		target.localPosition = (Vector3)(basePosition + delta);
+		target.localPosition = basePosition + delta;
 	}
 }

@@ -47,7 +47,7 @@ public class Wallet : MonoBehaviour
 
                 for (int j = 0; j < notesOfThisValue; j++)
                 {
-                    GameObject g = Instantiate(currenyNotesList[i]) as GameObject;
+                    GameObject g = Instantiate(currenyNotesList[i]);
                     SpriteRenderer gSpriteRenderer = g.GetComponent<SpriteRenderer>();
                     gSpriteRenderer.sortingLayerName = currencyNotesSortingLayer;
                     // Sorting order starts at 2 and goes up with each note, so later notes draw on
