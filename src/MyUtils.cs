@@ -10,8 +10,7 @@ public class MyUtils : MonoBehaviour {
 
     public static int GetInt (string key)
     {
-        int value =  PlayerPrefs.GetInt(key);
-        return value;
+        return PlayerPrefs.GetInt(key);
     }
 
     public static void SetString (string key, string value)
@@ -21,8 +20,7 @@ public class MyUtils : MonoBehaviour {
 
     public static string GetString(string key)
     {
-        string value = PlayerPrefs.GetString(key);
-        return value;
+        return PlayerPrefs.GetString(key);
     }
 
     public static void SetBool (string key, bool value)
