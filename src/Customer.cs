@@ -123,7 +123,7 @@ public class Customer : MonoBehaviour
             {
                 // Moves by speed times frame time, so walking speed does not depend on frame rate;
                 // y is pinned 0.25 below the start height.
-                transform.localPosition =  new Vector3 (transform.localPosition.x + ((Time.deltaTime * speedToMoveCustomer)) ,startingPosition.y - (0.25f), transform.localPosition.z);
+                transform.localPosition =  new Vector3 (transform.localPosition.x + Time.deltaTime * speedToMoveCustomer ,startingPosition.y - 0.25f, transform.localPosition.z);
             }
             yield return 0;
         }
@@ -239,7 +239,7 @@ public class Customer : MonoBehaviour
         // Walks off toward local x = 20, then asks for the next customer before destroying itself.
         while(transform.localPosition.x < 20)
         {
-            transform.localPosition =  new Vector3 (transform.localPosition.x + ((Time.deltaTime * speedToMoveCustomer)) ,startingPosition.y - (0.25f), transform.localPosition.z);
+            transform.localPosition =  new Vector3 (transform.localPosition.x + Time.deltaTime * speedToMoveCustomer ,startingPosition.y - 0.25f, transform.localPosition.z);
             yield return 0;
         }
         isDoneBuying = true;
@@ -382,7 +382,7 @@ public class Customer : MonoBehaviour
         gp_Manager.SetBalanceOnCalculator(myOrderRemainingDueAmount);
         // A small tolerance of 0.05 allows for float rounding when amounts are subtracted again
         // and again.
-        if(myOrderRemainingDueAmount <= (0.05))
+        if(myOrderRemainingDueAmount <= 0.05)
         {
             Debug.Log(" -- My Remain Dues -- " + myOrderRemainingDueAmount );
             OrderPaymentDone();
