@@ -1,7 +1,6 @@
 // The start: `dotnet run --project host [-- --prefs FILE]` reads typed commands, one a line, until
 // `quit`, the end of input or Application.Quit.
 using System;
-using System.Globalization;
 
 namespace GameHost
 {
@@ -9,8 +8,6 @@ namespace GameHost
     {
         public static int Main(string[] args)
         {
-            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
-            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             int i = Array.IndexOf(args, "--prefs");
             var shell = new Shell(Console.Out, i >= 0 && i + 1 < args.Length ? args[i + 1] : null);
             string line;
