@@ -20,18 +20,14 @@ namespace GameHost
 
         // ---- the kit ----
 
-        static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true)
-        {
-            var g = new GameObject(name);
-            if (parent != null) g.transform.SetParent(parent.transform, false);
-            g.transform.localPosition = new Vector3(x, y, 0);
-            g.SetActive(active);
-            return g;
-        }
+        static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true) =>
+            Place(new GameObject(name), parent, x, y, active);
 
-        static GameObject UI(string name, GameObject parent, float x = 0, float y = 0, bool active = true)
+        static GameObject UI(string name, GameObject parent, float x = 0, float y = 0, bool active = true) =>
+            Place(new GameObject(name, typeof(RectTransform)), parent, x, y, active);
+
+        static GameObject Place(GameObject g, GameObject parent, float x, float y, bool active)
         {
-            var g = new GameObject(name, typeof(RectTransform));
             if (parent != null) g.transform.SetParent(parent.transform, false);
             g.transform.localPosition = new Vector3(x, y, 0);
             g.SetActive(active);
