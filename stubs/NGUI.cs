@@ -13,14 +13,14 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     public float delay;
     readonly List<Action> onFinished = new List<Action>();
-    bool started;
+    bool startTimeSet;
     float startTime, factor, direction = 1;
 
     public void AddOnFinished(Action callback) => onFinished.Add(callback);
 
     public void ResetToBeginning()
     {
-        started = false;
+        startTimeSet = false;
         factor = direction > 0 ? 0 : 1;
         Sample(factor);
     }
@@ -34,7 +34,7 @@ public abstract class UITweener : MonoBehaviour
     void Update()
     {
         float now = Time.realtimeSinceStartup;
-        if (!started) { started = true; startTime = now + delay; }
+        if (!startTimeSet) { startTimeSet = true; startTime = now + delay; }
         if (now < startTime) return;
         factor += (duration > 0 ? Time.unscaledDeltaTime / duration : 1) * direction;
         if (style == Style.Loop && factor > 1) factor -= (float)Math.Floor(factor);
